@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.Collections;
+
+
+
+public class MoveToPos : MonoBehaviour {
+    public Vector3 startPos;
+    public Vector3 endPos;
+    public string methodName;
+    public GameObject goParticles;
+    public AudioClip clipEffect;
+
+    private Vector3 tempPos1;
+    private Vector3 tempPos2;
+
+	// Use this for initialization
+	void Start () {
+        // The path rises to y 8 above startPos, jumps across to above endPos, then drops to
+        // endPos.
+        tempPos1 = new Vector3(startPos.x, 8f, -1f);
+        tempPos2 = new Vector3(endPos.x, 8, -1);
+
+        StartCoroutine(MoveToPosition());
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    private IEnumerator MoveToPosition() {
+        bool isExecuted = false;
+
+        yield return new WaitForSeconds(0.8f);
+
+        // Exact equality ends the loop because MoveTowards lands on the target once it is within
+        // one step.
+        while (gameObject.transform.localPosition != tempPos1) {
+            // 20 units per second in local space, framerate independent.
+            gameObject.transform.localPosition = Vector3.MoveTowards(gameObject.transform.localPosition, tempPos1, 20f * Time.deltaTime);
+
+            float distance = Vector3.Distance(gameObject.transform.localPosition, tempPos1);
+            if (distance <= 0.1 && !isExecuted) {
+                isExecuted = true;
+            }
+
+            yield return 0;
+        }
+
+        gameObject.transform.localPosition = tempPos2;
+
+        while (gameObject.transform.localPosition != endPos) {
+            gameObject.transform.localPosition = Vector3.MoveTowards(gameObject.transform.localPosition, endPos, 20f * Time.deltaTime);
+
+            float distance = Vector3.Distance(gameObject.transform.localPosition, endPos);
+            if (distance <= 0.1 && !isExecuted) {
+                isExecuted = true;
+            }
+
+            yield return 0;
+        }
+        // Whenever methodName is set, goParticles is instantiated too, so the two go together.
+        SoundManager.instance.PlaySingle(clipEffect);
+        if (!string.IsNullOrEmpty(methodName)) {
+            GameObject goAddSauceFoam = Instantiate(goParticles) as GameObject;
+            goAddSauceFoam.transform.position = gameObject.transform.position;
+            NotificationCenter.DefaultCenter().PostNotification(this, methodName);
+        }
+    }
+}
