@@ -2,20 +2,28 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Menu handler whose methods do nothing yet.
+/// In-game menu: UI_Common.showMenu opens it, and OnClick closes it and resumes play.
 /// </summary>
 public class UI_Menu : MonoBehaviour 
 {
     public UI_Menu() { }
 
+    private UI_Common common;
+
     void Start()
     {
-        
+        NotificationCenter.DefaultCenter().AddObserver(this, "UI_Menu_Init");
+    }
+
+    void UI_Menu_Init(Notification noti)
+    {
+        common = (UI_Common)noti.sender;
+        InitMenu();
     }
 
     private void InitMenu()
     {
-        
+        GetComponentInChildren<Canvas>().enabled = true;
     }
 
     // Update is called once per frame
@@ -23,8 +31,21 @@ public class UI_Menu : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Resumes as UI_Pause.Back does: the canvases showMenu hid and the common buttons come back.
+    /// </summary>
     public void OnClick(Object go)
     {
-        
+        foreach (GameObject item in common.canvasToHide)
+        {
+            Canvas cns = item.GetComponent<Canvas>();
+            if (cns != null)
+            {
+                cns.enabled = true;
+            }
+        }
+        Time.timeScale = 1;
+        common.GetComponentInChildren<Canvas>().enabled = true;
+        GetComponentInChildren<Canvas>().enabled = false;
     }
 }

@@ -15,6 +15,7 @@ public class charactorEnterToShop : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		charactorCreator = GameObject.Find ("charactorCreator");
+		doorCurtain = GameObject.Find ("doorCurtain").transform;
 	}
 	
 	// Update is called once per frame
@@ -46,7 +47,7 @@ public class charactorEnterToShop : MonoBehaviour {
 
 				// Stops spawning and destroys every other Player-tagged guest, so only the tapped
 				// one walks in.
-				charactorCreator[] animalCreator = this.charactorCreator.GetComponentsInChildren <charactorCreator>();
+				restaurantCharactorCreator[] animalCreator = this.charactorCreator.GetComponentsInChildren <restaurantCharactorCreator>();
 				foreach (var item in animalCreator) {
 					item.enabled = false;
 				}

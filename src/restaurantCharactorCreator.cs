@@ -34,6 +34,7 @@ public class restaurantCharactorCreator : MonoBehaviour {
     }
     
 	void CreateanAnimal(){
+		currentAnimal = Instantiate (animalToCreate [GameData.CurrentCharactorIndex]);
 		currentAnimal.GetComponent<Animator> ().SetTrigger ("WantaTable");
 	}
 
@@ -55,9 +56,11 @@ public class restaurantCharactorCreator : MonoBehaviour {
 	public void CreateAnimalSitting(){
 		Vector3 pos = GameObject.Find(tableName).transform.Find ("chairRight").position;
 		Vector3 posAnimalSiting = new Vector3 (pos.x, pos.y+0.7f, pos.z);
+		sittingToCreate = Instantiate (animalSittingToCreate [GameData.CurrentCharactorIndex], posAnimalSiting, Quaternion.identity);
 	}
 
 	IEnumerator Spawn(){
+		currentWalking = Instantiate (walkingToCreate [GameData.CurrentCharactorIndex]);
         if (currentAnimal != null)
         {
             Destroy(currentAnimal);
