@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -113,9 +114,45 @@ public abstract class Scene : IDisposable
             Input.mousePosition = new Vector3(fromX + (toX - fromX) * i / steps, fromY + (toY - fromY) * i / steps, 0);
             Frames();
         }
+        Frames();
         Input.ReleaseMouse();
         Frames();
     }
+
+    protected static UI_Next Next()
+    {
+        UI_Next next = Script<UI_Next>("UI_Next", n => n.NextScene = "SpringRollFried");
+        CanvasOn(next.gameObject);
+        return next;
+    }
+
+    /// <summary>The round timer under its canvas, with the times-up board.</summary>
+    protected static UI_CountDown CountDown(out UI_WinTimesUp timesUp)
+    {
+        UI_WinTimesUp board = Script<UI_WinTimesUp>("UI_WinTimesUp", w =>
+        {
+            w.spr = new[] { new Sprite("Frog") };
+            w.imgCharactor = Obj("Charactor");
+            w.imgCharactor.AddComponent<Image>();
+            w.ReplaySceneName = "SpringRollKitchen";
+        });
+        CanvasOn(board.gameObject);
+        timesUp = board;
+        GameObject canvas = Obj("CountDownCanvas");
+        canvas.AddComponent<Canvas>();
+        GameObject timer = Obj("UI_CountDown", 0, 0, 0, "Untagged", canvas);
+        timer.AddComponent<ZoomInOut>();
+        return Add<UI_CountDown>(timer, c =>
+        {
+            c.maskImage = timer.AddComponent<Image>();
+            c.characterImage = Obj("Character").AddComponent<Image>();
+            c.colors = new[] { new Color(0, 1, 0), new Color(1, 1, 0), new Color(1, 0.5f, 0), Color.red };
+            c.spritesFrog = Enumerable.Range(0, 4).Select(i => new Sprite("Frog" + i)).ToArray();
+            c.ui_WinTimesUp = board.gameObject;
+        });
+    }
+
+    protected static bool Shown(Component ui) { return ui.GetComponentInChildren<Canvas>().enabled; }
 
     protected static void SeedSpringRoll()
     {
