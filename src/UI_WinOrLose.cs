@@ -51,11 +51,12 @@ public class UI_WinOrLose : MonoBehaviour {
 		btn_Forward.GetComponent<Image> ().enabled = false;
 		win = false;
 		GetComponent<Canvas> ().enabled = true;
+		// Started first: its opening lines title the board, and Time Out replaces that title.
+		StartCoroutine (BoardRefresh ());
         txt_Title.GetComponent<Text>().text = "Time Out";
         txt_Title.GetComponent<Text> ().color = Color.red;
 		// Shows the seconds left, rounded down: a 60 s round with 42.7 s passed shows 17.
 		txt_TimeTotal.GetComponent<Text> ().text = Mathf.FloorToInt(GameData.SecondsThisRound - GameData.SecondsPassed).ToString();
-		StartCoroutine (BoardRefresh ());
 	}
 
 	public void WinOrLose_Result(){
