@@ -63,11 +63,11 @@ public abstract class Scene : IDisposable
     }
 
     /// <summary>A prefab with a collider and a sprite, kept outside the scene.</summary>
-    protected static GameObject Prefab(string name, string tag = "Untagged")
+    protected static GameObject Prefab(string name, string tag = "Untagged", bool collider = true)
     {
         GameObject go = Engine.Prefab(name);
         go.tag = tag;
-        go.AddComponent<BoxCollider2D>();
+        if (collider) go.AddComponent<BoxCollider2D>();
         go.AddComponent<SpriteRenderer>();
         return go;
     }
