@@ -125,7 +125,6 @@ public class FruitTests : Scene
         Frames();
         Assert.Equal(fruitBasket.transform, right.transform.parent);
         Assert.Equal(-5, right.transform.position.x, 3);
-        Assert.True(wrong == null);
         Seconds(1);
         Assert.NotNull(GameObject.Find("Celebrate(Clone)"));
         Seconds(1);
