@@ -9,6 +9,7 @@ public class KitchenTests : Scene
     {
         GameData.CurrentOrderID = orderId;
         GameData.CurrentStageIndex = stage;
+        (GameData.SecondsPassed, GameData.SecondsThisRound) = (0, 60);
         GameObject ingrediant = Prefab(firstStage[0], "Ingrediant");
         ingrediant.AddComponent<Rigidbody2D>();
         Resources.Register(firstStage[0], ingrediant);
