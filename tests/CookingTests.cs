@@ -8,7 +8,6 @@ public class CookingTests : Scene
     [Fact]
     public void CountDownStepsThroughItsBandsThenShowsTimesUp()
     {
-        GameData.CurrentCharactorIndex = 0;
         GameData.SecondsPassed = 0;
         GameData.SecondsThisRound = 10;
         UI_CountDown timer = CountDown(out UI_WinTimesUp timesUp);

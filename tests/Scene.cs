@@ -129,6 +129,7 @@ public abstract class Scene : IDisposable
     /// <summary>The round timer under its canvas, with the times-up board.</summary>
     protected static UI_CountDown CountDown(out UI_WinTimesUp timesUp)
     {
+        GameData.CurrentCharactorIndex = 0;
         UI_WinTimesUp board = Script<UI_WinTimesUp>("UI_WinTimesUp", w =>
         {
             w.spr = new[] { new Sprite("Frog") };
