@@ -62,6 +62,23 @@ public class AssemblingTests : Scene
         return wrapper;
     }
 
+    /// <summary>The two-filling scoop at the first fill step, with its two bowls above and below it.</summary>
+    private GameObject TwoBowlScoop()
+    {
+        GameData.FillIndex = 1;
+        GameObject scoop = Scoop("scoopOne");
+        Add<PutTogetherScoop>(scoop, s =>
+        {
+            s.FirstBowlName = "BowlPork";
+            s.SecondBowlName = "BowlScallion";
+            s.Ingrediant1OnScoop = scoop.transform.Find("Ingrediant1OnScoop").gameObject;
+            s.Ingrediant2OnScoop = scoop.transform.Find("Ingrediant2OnScoop").gameObject;
+        });
+        BowlAt("BowlPork", 5);
+        BowlAt("BowlScallion", -5);
+        return scoop;
+    }
+
     private static void TapFourTimes()
     {
         for (int i = 0; i < 4; i++)
@@ -75,19 +92,9 @@ public class AssemblingTests : Scene
     public void TwoFillingsAreScoopedPlacedAndRolled()
     {
         GameData.IsTips = true;
-        GameData.FillIndex = 1;
         UI_Next next = Next();
         GameObject clickTips = Add<ClickTips>(Sprite("ClickTips"), c => c.dragTips = Sprite("DragTips")).gameObject;
-        GameObject scoop = Scoop("scoopOne");
-        Add<PutTogetherScoop>(scoop, s =>
-        {
-            s.FirstBowlName = "BowlPork";
-            s.SecondBowlName = "BowlScallion";
-            s.Ingrediant1OnScoop = scoop.transform.Find("Ingrediant1OnScoop").gameObject;
-            s.Ingrediant2OnScoop = scoop.transform.Find("Ingrediant2OnScoop").gameObject;
-        });
-        BowlAt("BowlPork", 5);
-        BowlAt("BowlScallion", -5);
+        GameObject scoop = TwoBowlScoop();
         Add<PutTogetherBowl>(Sprite("WrapperBowl", 6, 5, null, true), b => b.ingrediant1 = WrapperPrefab<WrapperWithRank>());
         Frames();
         Assert.True(clickTips.GetComponent<SpriteRenderer>().enabled);
@@ -153,17 +160,7 @@ public class AssemblingTests : Scene
     [Fact]
     public void FillingsOutOfTurnOrOutOfRangeChangeNothing()
     {
-        GameData.FillIndex = 1;
-        GameObject scoop = Scoop("scoopOne");
-        Add<PutTogetherScoop>(scoop, s =>
-        {
-            s.FirstBowlName = "BowlPork";
-            s.SecondBowlName = "BowlScallion";
-            s.Ingrediant1OnScoop = scoop.transform.Find("Ingrediant1OnScoop").gameObject;
-            s.Ingrediant2OnScoop = scoop.transform.Find("Ingrediant2OnScoop").gameObject;
-        });
-        BowlAt("BowlPork", 5);
-        BowlAt("BowlScallion", -5);
+        GameObject scoop = TwoBowlScoop();
         GameObject wrapper = Object.Instantiate(WrapperPrefab<WrapperWithRank>());
         Frames();
 
