@@ -206,7 +206,7 @@ namespace UnityEngine
 
         private static GameObject CloneObject(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name, false) { tag = source.tag, keepOnLoad = false };
+            GameObject copy = new GameObject(source.name, false) { tag = source.tag };
             if (!source.activeSelf) copy.SetActive(false);
             map[source] = copy;
             map[source.transform] = copy.transform;

@@ -27,8 +27,6 @@ namespace UnityEngine
 
         internal virtual Vector2 Size { get { return new Vector2(1, 1); } }
 
-        internal bool Live { get { return enabled && !destroyed && gameObject.inScene && gameObject.activeInHierarchy; } }
-
         internal bool Contains(Vector2 point, Vector2 margin)
         {
             Vector3 center = transform.position + (Vector3)offset;
@@ -64,7 +62,7 @@ namespace UnityEngine
     {
         private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-        private static Collider2D[] Colliders() { return Engine.Live().SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.Live).ToArray(); }
+        private static Collider2D[] Colliders() { return Engine.Live().SelectMany(g => g.GetComponents<Collider2D>()).Where(c => c.enabled).ToArray(); }
 
         /// <summary>The hit under the point, the nearest to the camera where several are.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
