@@ -26,6 +26,8 @@ public class FoodCreator : MonoBehaviour {
             one = BaoZi1;
             two = BaoZi2;
         }
+        one = Instantiate(one);
+        two = Instantiate(two);
         // Removes the "(Clone)" suffix Unity adds to instantiated objects' names.
         one.name = one.name.Replace("(Clone)", string.Empty);
         two.name = two.name.Replace("(Clone)", string.Empty);

@@ -29,8 +29,8 @@ public class ServingTests : Scene
 
     private static GameObject Piece(string name, float x, bool enabled)
     {
-        GameObject piece = Sprite(name + "(Clone)", x, 0, null, true);
-        piece.tag = "Ingrediant";
+        GameObject piece = Prefab(name, "Ingrediant");
+        piece.transform.position = new Vector3(x, 0, 0);
         Add<MovingObject3>(piece, m => m.originalPos = new Vector3(x, 0, 0)).enabled = enabled;
         return piece;
     }
@@ -58,16 +58,19 @@ public class ServingTests : Scene
             return animal;
         }).ToArray();
         Script<restaurant1CharactorCreator>("CharactorCreator", c => c.charactorSit = sitting);
-        GameObject roll1 = Piece("roll_1", -5, true), roll2 = Piece("roll_2", -3, false);
-        GameObject bun = Obj("BaoZi_1(Clone)");
-        Script<FoodCreator>("FoodCreator", f => (f.SpringRoll1, f.SpringRoll2, f.BaoZi1, f.BaoZi2) = (roll1, roll2, bun, bun));
-        Add<SpringRollReadyToServe>(roll1);
-        GameObject filling1 = Sprite("Filling1", 0, 0, roll1), filling2 = Sprite("Filling2", 0, 0, roll1);
-        Add<SpringRollWrapping>(roll1, w => (w.Ingrediant1OnWrapper, w.Ingrediant2OnWrapper) = (filling1, filling2));
+        GameObject[] dishes = { Piece("roll_1", -5, true), Piece("roll_2", -3, false), Prefab("BaoZi_1"), Prefab("BaoZi_2") };
+        Add<SpringRollReadyToServe>(dishes[0]);
+        GameObject[] fillings = { Prefab("Filling1"), Prefab("Filling2") };
+        foreach (GameObject filling in fillings) filling.transform.parent = dishes[0].transform;
+        Add<SpringRollWrapping>(dishes[0], w => (w.Ingrediant1OnWrapper, w.Ingrediant2OnWrapper) = (fillings[0], fillings[1]));
+        void Dishes(FoodCreator f) { (f.SpringRoll1, f.SpringRoll2, f.BaoZi1, f.BaoZi2) = (dishes[0], dishes[1], dishes[2], dishes[3]); }
+        Script<FoodCreator>("FoodCreator", Dishes);
         Frames(2);
         GameObject duck = GameObject.Find("Duck(Clone)");
         Animator face = duck.GetComponent<Animator>();
-        Assert.Equal(("roll_1", "BaoZi_1(Clone)"), (roll1.name, bun.name));
+        GameObject roll1 = GameObject.Find("roll_1"), roll2 = GameObject.Find("roll_2");
+        GameObject filling2 = roll1.transform.Find("Filling2").gameObject;
+        Assert.Null(GameObject.Find("BaoZi_1"));
         Assert.Equal(new Color(0.97f, 0.8f, 0.21f, 1f), roll1.GetComponent<SpriteRenderer>().color);
         Assert.Equal(GameData.Piece1Pos2, filling2.transform.localPosition);
         Assert.Equal((3, 1, 2), (GameData.Piece1Star, GameData.Piece2Star, GameData.StarsTotal));
@@ -97,6 +100,12 @@ public class ServingTests : Scene
         Assert.False(board.GetComponent<Canvas>().enabled);
         duck.SendMessage("afterExpression");
         Assert.True(board.GetComponent<Canvas>().enabled);
+
+        GameData.RestaurantIndex = 1;
+        Script<FoodCreator>("FoodCreator", Dishes);
+        Frames();
+        Assert.NotNull(GameObject.Find("BaoZi_1"));
+        Assert.NotNull(GameObject.Find("BaoZi_2"));
     }
 
     [Fact]
