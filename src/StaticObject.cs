@@ -43,6 +43,9 @@ public class StaticObject : MonoBehaviour
 
 	void OnTriggerExit2D(Collider2D other) 
 	{
+		if (other.gameObject.name.Contains (whoTouchMe)) {
+			NotificationCenter.DefaultCenter().PostNotification(this,"Levea");
+		}
 	}
 
 }

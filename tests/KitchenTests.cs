@@ -100,6 +100,17 @@ public class KitchenTests : Scene
         Frames();
         Assert.Equal(new Vector3(-5, 0, 0), vegetable.transform.position);
 
+        Input.PressMouse();
+        foreach (float x in new[] { -5f, -1f, 5f, 5f, 1f, -2f, -2f })
+        {
+            Input.mousePosition = new Vector3(x, 0, 0);
+            Frames();
+        }
+        Input.ReleaseMouse();
+        Seconds(0.5f);
+        Assert.Equal(new Vector3(-5, 0, 0), vegetable.transform.position);
+        Assert.False(particles.GetComponent<ParticleSystem>().isPlaying);
+
         Drag(-5, 0, 5, 0);
         Seconds(2.1f);
         Assert.True(particles.GetComponent<ParticleSystem>().isPlaying);
