@@ -18,12 +18,12 @@ public class Scoop : MonoBehaviour
 
     void Awake()
     {
-        NotificationCenter.DefaultCenter().AddObserver(this, "EnterBowl");
+        NotificationCenter.DefaultCenter().AddObserver(this, "PutTogetherScoop_Enter");
         NotificationCenter.DefaultCenter().AddObserver(this, "FinishThisStage");
         NotificationCenter.DefaultCenter().AddObserver(this, "CreateSecondSushi");
     }
 
-    void EnterBowl()
+    void PutTogetherScoop_Enter()
     {
         isCollided = true;
         whoDidITouch = "bowl";

@@ -18,13 +18,13 @@ public class Scoop1 : MonoBehaviour
 
     void Awake()
     {
-        NotificationCenter.DefaultCenter().AddObserver(this, "EnterBowl");
+        NotificationCenter.DefaultCenter().AddObserver(this, "PutTogetherScoop_Enter");
         NotificationCenter.DefaultCenter().AddObserver(this, "EnterContainers");
         NotificationCenter.DefaultCenter().AddObserver(this, "FinishThisStage");
         NotificationCenter.DefaultCenter().AddObserver(this, "CreateSecondSushi");
     }
 
-    void EnterBowl()
+    void PutTogetherScoop_Enter()
     {
         isCollided = true;
         whoDidITouch = "bowl";

@@ -19,13 +19,6 @@ public class AssemblingTests : Scene
         return scoop;
     }
 
-    private static void BowlAt(string name, float y)
-    {
-        GameObject bowl = Obj(name, -6, y);
-        Add<BoxCollider2D>(bowl, c => c.isTrigger = true);
-        Add<Bowl>(bowl, b => b.whoTouchMe = "scoop");
-    }
-
     /// <summary>A wrapper prefab at (0, 0): its fillings sit at x -0.5 and 0.5, and SpringRollHit waits.</summary>
     private static GameObject WrapperPrefab<T>() where T : MonoBehaviour
     {

@@ -87,6 +87,14 @@ public abstract class Scene : IDisposable
         return canvas;
     }
 
+    /// <summary>A bowl above the scoop's place at x -6, for a scoop dragged into it.</summary>
+    protected static void BowlAt(string name, float y)
+    {
+        GameObject bowl = Obj(name, -6, y);
+        Add<BoxCollider2D>(bowl, c => c.isTrigger = true);
+        Add<Bowl>(bowl, b => b.whoTouchMe = "scoop");
+    }
+
     protected static void Frames(int count = 1)
     {
         for (int i = 0; i < count; i++) Engine.Frame();

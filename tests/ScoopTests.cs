@@ -4,7 +4,12 @@ using Xunit;
 
 public class ScoopTests : Scene
 {
-    private static void Post(string name) { NotificationCenter.DefaultCenter().PostNotification(null, name); }
+    /// <summary>Dips the scoop at (-6, 0) into the bowl above it and brings it back.</summary>
+    private static void Dip()
+    {
+        Drag(-6, 0, -6, 3);
+        Drag(-6, 3, -6, 0);
+    }
 
     private static GameObject ScoopAt(float x)
     {
@@ -12,6 +17,7 @@ public class ScoopTests : Scene
         scoop.transform.position = new Vector3(x, 0, -1);
         Sprite("scoopCenter", x, 0, scoop);
         Sprite("ingrediantOnScoop", x, 0, scoop).GetComponent<SpriteRenderer>().enabled = false;
+        BowlAt("bowl", 3);
         return scoop;
     }
 
@@ -45,11 +51,11 @@ public class ScoopTests : Scene
         MoveToPos move = Carrier(piece);
         Frames();
 
-        Post("EnterBowl");
+        Dip();
         Assert.Equal(2, GameData.FillIndex);
         Drag(-6, 0, -0.5f, 0.5f);
         Assert.Equal(3, GameData.FillIndex);
-        Post("EnterBowl");
+        Dip();
         Drag(-6, 0, 0.5f, 1);
         Assert.Equal(1, GameData.FillIndex);
         Assert.Equal(0.75f, GameData.Piece1Distance, 3);
@@ -83,7 +89,7 @@ public class ScoopTests : Scene
 
         for (int i = 0; i < 4; i++)
         {
-            Post("EnterBowl");
+            Dip();
             Drag(-6, 0, 2, 0);
             Drag(2, 0, -6, 0);
             Assert.True(shown[i].GetComponent<SpriteRenderer>().enabled);
