@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Keeps the name set by StaticObject_RereshWhoTouchMe and reports when an object whose name
+/// Keeps the name set by Bowl_RereshWhoTouchMe and reports when an object whose name
 /// contains it enters.
 /// </summary>
 public class Bowl : MonoBehaviour
@@ -22,7 +22,7 @@ public class Bowl : MonoBehaviour
 	{
 	}
 
-	private void StaticObject_RereshWhoTouchMe(Notification noti)
+	private void Bowl_RereshWhoTouchMe(Notification noti)
 	{
 		this.whoTouchMe = (string)noti.data;
 	}

@@ -21,7 +21,7 @@ public class Container : MonoBehaviour
 	{
 	}
 
-	private void StaticObject_RereshWhoTouchMe(Notification noti)
+	private void Bowl_RereshWhoTouchMe(Notification noti)
 	{
 		this.whoTouchMe = (string)noti.data;
 	}
