@@ -11,10 +11,12 @@ public class DataBaseBaoZi : MonoBehaviour {
 		// Copy only when missing, so saved IsLock and Stars values survive later launches.
 		if(!System.IO.File.Exists(destination))
 		{
-			// Android path into the packaged APK; reads the bundled database before it is first
-			// opened.
+			// Android path into the packaged APK; waits for the bundled database and writes it
+			// before it is first opened.
 			WWW load = new WWW ("jar:file://" + Application.dataPath + "!/assets/Game.db"); 
+			while (!load.isDone) { }
 			System.IO.File.WriteAllBytes (destination, load.bytes); 
+			load.Dispose ();
 		}
 		//===================================================================
 

@@ -13,9 +13,12 @@ public class DataBaseSpringRoll : MonoBehaviour
         // storage is kept.
         if (!File.Exists(filepath))
         {
-            // The jar:file path points at the database packed inside the Android package.
+            // The jar:file path points at the database packed inside the Android package; its
+            // bytes are written once the read is done.
             WWW www = new WWW("jar:file://" + Application.dataPath + "!/assets/Game.db");
+            while (!www.isDone) { }
             File.WriteAllBytes(filepath, www.bytes);
+            www.Dispose();
         }
         
         DbAccess db = new DbAccess("URI=file:" + filepath);

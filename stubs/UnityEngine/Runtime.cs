@@ -103,10 +103,15 @@ namespace UnityEngine
         public static void Quit() { quitRequested = true; }
     }
 
-    /// <summary>Reads a file:// URL's bytes; any other URL gives no bytes, as it fails on a desktop.</summary>
-    public class WWW
+    /// <summary>Reads a file:// URL's bytes; any other URL gives no bytes, as it fails on a desktop.
+    /// The read is done in the constructor, so it is done at once.</summary>
+    public class WWW : IDisposable
     {
         public readonly byte[] bytes;
+
+        public bool isDone { get { return true; } }
+
+        public void Dispose() { }
 
         public WWW(string url)
         {
