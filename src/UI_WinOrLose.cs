@@ -74,8 +74,9 @@ public class UI_WinOrLose : MonoBehaviour {
         int coinsByTime = CaculateCoinsByTime();
         // Success needs star coins plus time coins to reach 5. For example, 1 star (2 coins) plus
         // 3 time coins gives 5 and unlocks the next level. With 0 stars the most possible is 4, so
-        // the round always counts as lost.
-        if (coinsByTime + coinsByStars >= 5)
+        // the round always counts as lost, as a time out always does.
+        win = win && coinsByTime + coinsByStars >= 5;
+        if (win)
         {
             txt_Title.GetComponent<Text>().text = "Complete";
             txt_Title.GetComponent<Text>().color = Color.white;
@@ -134,7 +135,7 @@ public class UI_WinOrLose : MonoBehaviour {
 		}
 		coinsCurrent += coinsByTime;
 
-		if (coinsByTime + coinsByStars >= 5) {
+		if (win) {
 			SoundManager.instance.PlaySingle (clipWin);
 		} else {
 			SoundManager.instance.PlaySingle (clipLose);
