@@ -45,7 +45,7 @@ public class BaoZiStageManager : MonoBehaviour {
 		// A one-second pause comes before the sweep, and another before the next step loads.
 		yield return new WaitForSeconds(1.0f);
 
-		GameData.CurrnetSushiPiece = 0;
+		GameData.CurrentSushiPiece = 0;
 
 		if(clipWhip != null)
 		{

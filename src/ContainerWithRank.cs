@@ -162,7 +162,7 @@ public class ContainerWithRank : MonoBehaviour
                     ingrediant2.transform.position = actualPoint2;
                     // Resets to step 1 for the next piece.
                     GameData.FillIndex = 1;
-                    GameData.CurrnetSushiPiece = 2;
+                    GameData.CurrentSushiPiece = 2;
                     // The piece starts moving away, and dragging stays off until the next piece's
                     // Start.
                     this.gameObject.GetComponent<MoveToPos>().enabled = true;

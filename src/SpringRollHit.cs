@@ -216,7 +216,7 @@ public class SpringRollHit : MonoBehaviour {
 		bool isExecuted = false;
 
 		Vector3 destPos = PosOnPlate;
-		GameData.CurrnetSushiPiece += 1;
+		GameData.CurrentSushiPiece += 1;
 
 		while(gameObject.transform.localPosition != destPos){
 

@@ -43,7 +43,7 @@ public class SpringRollStageManager : MonoBehaviour {
     IEnumerator SM_StartLoadNextStage() {
         yield return new WaitForSeconds(1f);
 
-        GameData.CurrnetSushiPiece = 0;
+        GameData.CurrentSushiPiece = 0;
         if (clipWhip != null) {
             SoundManager.instance.PlaySingle(clipWhip);
         }

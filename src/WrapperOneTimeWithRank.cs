@@ -164,7 +164,7 @@ public class WrapperOneTimeWithRank : MonoBehaviour
 					actualPoint1 = new Vector3(actualPoint.x,actualPoint.y,-0.6f);
 					ingrediant1.transform.position = actualPoint1;
 					GameData.FillIndex=1;
-					GameData.CurrnetSushiPiece=2;
+					GameData.CurrentSushiPiece=2;
 					GetComponent<SpringRollHit>().enabled = true;
 					GetComponent<SpringRollHit>().CanHit = true;
 					if(GameData.IsTips)

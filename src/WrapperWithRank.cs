@@ -202,7 +202,7 @@ public class WrapperWithRank : MonoBehaviour
 					ingrediant2.transform.position = actualPoint2;
 					anchor.GetComponent<SpriteRenderer>().enabled = false;
 					GameData.FillIndex=1;
-					GameData.CurrnetSushiPiece=2;
+					GameData.CurrentSushiPiece=2;
 					GetComponent<SpringRollHit>().enabled = true;
 					GetComponent<SpringRollHit>().CanHit = true;
 					if(GameData.IsTips)

@@ -15,7 +15,7 @@ public static class GameData {
     public static int RestaurantIndex;
     // 0 to 3.
     public static int CurrentCharactorIndex;
-    public static int CurrnetSushiPiece;
+    public static int CurrentSushiPiece;
     // 0 to 8.
     public static int SpringRollFriedLevel;
     public static int StarsTotal;
