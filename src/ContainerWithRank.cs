@@ -25,8 +25,8 @@ public class ContainerWithRank : MonoBehaviour
     public GameObject ingrediant2;
     private Vector3 actualPoint1;
     private Vector3 actualPoint2;
-    private float distance1Doop;
-    private float distance2Doop;
+    private float distance1Drop;
+    private float distance2Drop;
     private bool isDragingScoop;
     public int PieceIndex = 1;
 
@@ -144,7 +144,7 @@ public class ContainerWithRank : MonoBehaviour
                 if (GameData.FillIndex == 2)
                 {
                     SoundManager.instance.PlaySingle(clipTouch);
-                    distance1Doop = distance;
+                    distance1Drop = distance;
                     ingrediant1.GetComponent<SpriteRenderer>().enabled = true;
                     // The two toppings get different depths, with the second at -0.7 in front of
                     // the first at -0.6 for a camera looking along +z.
@@ -156,7 +156,7 @@ public class ContainerWithRank : MonoBehaviour
                 else if (GameData.FillIndex == 4)
                 {
                     SoundManager.instance.PlaySingle(clipTouch);
-                    distance2Doop = distance;
+                    distance2Drop = distance;
                     ingrediant2.GetComponent<SpriteRenderer>().enabled = true;
                     actualPoint2 = new Vector3(centerPos.x, centerPos.y, -0.7f);
                     ingrediant2.transform.position = actualPoint2;
@@ -171,21 +171,21 @@ public class ContainerWithRank : MonoBehaviour
                     if (PieceIndex == 1)
                     {
                         // Lower is better: drops at 0.4 and 1.0 store 0.7.
-                        GameData.Piece1Distance = (distance1Doop + distance2Doop) / 2f;
+                        GameData.Piece1Distance = (distance1Drop + distance2Drop) / 2f;
                         GameData.Piece1Pos1 = ingrediant1.transform.localPosition;
                         GameData.Piece1Pos2 = ingrediant2.transform.localPosition;
                         Debug.Log("第一块的平均距离值" + GameData.Piece1Distance);
-                        Debug.Log("distance1Doop是" + distance1Doop);
-                        Debug.Log("distance2Doop是" + distance2Doop);
+                        Debug.Log("distance1Drop是" + distance1Drop);
+                        Debug.Log("distance2Drop是" + distance2Drop);
                     }
                     else if (PieceIndex == 2)
                     {
-                        GameData.Piece2Distance = (distance1Doop + distance2Doop) / 2f;
+                        GameData.Piece2Distance = (distance1Drop + distance2Drop) / 2f;
                         GameData.Piece2Pos1 = ingrediant1.transform.localPosition;
                         GameData.Piece2Pos2 = ingrediant2.transform.localPosition;
                         Debug.Log("第二块的平均距离值" + GameData.Piece2Distance);
-                        Debug.Log("distance1Doop是" + distance1Doop);
-                        Debug.Log("distance2Doop是" + distance2Doop);
+                        Debug.Log("distance1Drop是" + distance1Drop);
+                        Debug.Log("distance2Drop是" + distance2Drop);
                     }
 
                     // Posted once per finished piece, after both distances and positions are

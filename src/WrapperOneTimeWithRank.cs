@@ -30,8 +30,8 @@ public class WrapperOneTimeWithRank : MonoBehaviour
 	public GameObject ingrediant1;
 	private Vector3 actualPoint1;
 	private Vector3 actualPoint2;
-	private float distance1Doop;
-	private float distance2Doop;
+	private float distance1Drop;
+	private float distance2Drop;
 	private bool isDragingScoop;
 	private string whowasclicked;
 	private GameObject anchor;
@@ -158,8 +158,8 @@ public class WrapperOneTimeWithRank : MonoBehaviour
 					ingrediant1OnScoop.GetComponent<SpriteRenderer>().enabled = false;
 					// Both distances are equal, so the stored average is this one distance and
 					// Pos1 equals Pos2. This keeps the same data shape as the two-filling version.
-					distance1Doop = distance;
-					distance2Doop = distance;
+					distance1Drop = distance;
+					distance2Drop = distance;
 					ingrediant1.GetComponent<SpriteRenderer>().enabled = true;
 					actualPoint1 = new Vector3(actualPoint.x,actualPoint.y,-0.6f);
 					ingrediant1.transform.position = actualPoint1;
@@ -178,13 +178,13 @@ public class WrapperOneTimeWithRank : MonoBehaviour
 					
 					if(PieceIndex==1)
 					{
-						GameData.Piece1Distance = (distance1Doop+distance2Doop)/2f;
+						GameData.Piece1Distance = (distance1Drop+distance2Drop)/2f;
 						GameData.Piece1Pos1 = ingrediant1.transform.localPosition;
 						GameData.Piece1Pos2 = ingrediant1.transform.localPosition;
 					}
 					else if(PieceIndex==2)
 					{
-						GameData.Piece2Distance = (distance1Doop+distance2Doop)/2f;
+						GameData.Piece2Distance = (distance1Drop+distance2Drop)/2f;
 						GameData.Piece2Pos1 = ingrediant1.transform.localPosition;
 						GameData.Piece2Pos2 = ingrediant1.transform.localPosition;
 					}

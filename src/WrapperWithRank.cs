@@ -36,8 +36,8 @@ public class WrapperWithRank : MonoBehaviour
 	public GameObject ingrediant2;
 	private Vector3 actualPoint1;
 	private Vector3 actualPoint2;
-	private float distance1Doop;
-	private float distance2Doop;
+	private float distance1Drop;
+	private float distance2Drop;
 	private bool isDragingScoop;
 	private string whowasclicked;
 
@@ -178,7 +178,7 @@ public class WrapperWithRank : MonoBehaviour
 						SoundManager.instance.PlaySingle(clipTouch);
 					}
 					ingrediant1OnScoop.GetComponent<SpriteRenderer>().enabled = false;
-					distance1Doop = distance;
+					distance1Drop = distance;
 					ingrediant1.GetComponent<SpriteRenderer>().enabled = true;
 					// The two fillings get different z values (-0.6 and -0.7) so they never share
 					// a depth.
@@ -196,7 +196,7 @@ public class WrapperWithRank : MonoBehaviour
 						SoundManager.instance.PlaySingle(clipTouch);
 					}
 					ingrediant2OnScoop.GetComponent<SpriteRenderer>().enabled = false;
-					distance2Doop = distance;
+					distance2Drop = distance;
 					ingrediant2.GetComponent<SpriteRenderer>().enabled = true;
 					actualPoint2 = new Vector3(actualPoint.x,actualPoint.y,-0.7f);
 					ingrediant2.transform.position = actualPoint2;
@@ -217,13 +217,13 @@ public class WrapperWithRank : MonoBehaviour
 					if(PieceIndex==1)
 					{
 						// Average of both drop distances. For example, 0.4 and 0.8 give 0.6.
-						GameData.Piece1Distance = (distance1Doop+distance2Doop)/2f;
+						GameData.Piece1Distance = (distance1Drop+distance2Drop)/2f;
 						GameData.Piece1Pos1 = ingrediant1.transform.localPosition;
 						GameData.Piece1Pos2 = ingrediant2.transform.localPosition;
 					}
 					else if(PieceIndex==2)
 					{
-						GameData.Piece2Distance = (distance1Doop+distance2Doop)/2f;
+						GameData.Piece2Distance = (distance1Drop+distance2Drop)/2f;
 						GameData.Piece2Pos1 = ingrediant1.transform.localPosition;
 						GameData.Piece2Pos2 = ingrediant2.transform.localPosition;
 					}
