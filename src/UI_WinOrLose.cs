@@ -71,7 +71,7 @@ public class UI_WinOrLose : MonoBehaviour {
 		SoundManager.instance.PlaySingle (clip);
 		int coinsCurrent = 0;
         int coinsByStars = CalculateCoinsByStars();
-        int coinsByTime = CaculateCoinsByTime();
+        int coinsByTime = CalculateCoinsByTime();
         // Success needs star coins plus time coins to reach 5. For example, 1 star (2 coins) plus
         // 3 time coins gives 5 and unlocks the next level. With 0 stars the most possible is 4, so
         // the round always counts as lost, as a time out always does.
@@ -160,7 +160,7 @@ public class UI_WinOrLose : MonoBehaviour {
 		yield return 0;
 	}
 
-	public int CaculateCoinsByTime(){
+	public int CalculateCoinsByTime(){
 
 		int coinsPlus = 0;
 		// Fraction of the round used. Under 0.5 gives 4 coins, 0.55 gives 3, 0.7 gives 2, 0.9

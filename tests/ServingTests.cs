@@ -145,7 +145,7 @@ public class ServingTests : Scene
         GameData.SecondsThisRound = 10;
         UI_WinOrLose board = Board();
         Frames();
-        int[] coins = new[] { 4.9f, 5.5f, 7f, 9f, 10f }.Select(passed => { GameData.SecondsPassed = passed; return board.CaculateCoinsByTime(); }).ToArray();
+        int[] coins = new[] { 4.9f, 5.5f, 7f, 9f, 10f }.Select(passed => { GameData.SecondsPassed = passed; return board.CalculateCoinsByTime(); }).ToArray();
         Assert.Equal(new[] { 4, 3, 2, 1, 0 }, coins);
 
         (GameData.CurrentOrderID, GameData.StarsTotal, GameData.SecondsPassed) = (1, 0, 4);
