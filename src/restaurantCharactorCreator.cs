@@ -8,7 +8,7 @@ public class restaurantCharactorCreator : MonoBehaviour {
 	public GameObject[] animalToCreate;
 	public GameObject[] animalSittingToCreate;
 
-	private GameObject sittingToCreate;
+	private GameObject currentSitting;
 	private GameObject currentAnimal;
 	private Rigidbody2D currentWalking;
 
@@ -17,7 +17,7 @@ public class restaurantCharactorCreator : MonoBehaviour {
 	private string tableName = "Left";
 	// Use this for initialization
 	void Awake () {
-		CreateanAnimal ();
+		CreateAnAnimal ();
         NotificationCenter.DefaultCenter().AddObserver(this, "CharactorCreator_RefreshIsExist");
 	}
 
@@ -33,7 +33,7 @@ public class restaurantCharactorCreator : MonoBehaviour {
         isExist = (bool)noti.data;
     }
     
-	void CreateanAnimal(){
+	void CreateAnAnimal(){
 		currentAnimal = Instantiate (animalToCreate [GameData.CurrentCharactorIndex]);
 		currentAnimal.GetComponent<Animator> ().SetTrigger ("WantaTable");
 	}
@@ -55,8 +55,8 @@ public class restaurantCharactorCreator : MonoBehaviour {
 
 	public void CreateAnimalSitting(){
 		Vector3 pos = GameObject.Find(tableName).transform.Find ("chairRight").position;
-		Vector3 posAnimalSiting = new Vector3 (pos.x, pos.y+0.7f, pos.z);
-		sittingToCreate = Instantiate (animalSittingToCreate [GameData.CurrentCharactorIndex], posAnimalSiting, Quaternion.identity);
+		Vector3 posAnimalSitting = new Vector3 (pos.x, pos.y+0.7f, pos.z);
+		currentSitting = Instantiate (animalSittingToCreate [GameData.CurrentCharactorIndex], posAnimalSitting, Quaternion.identity);
 	}
 
 	IEnumerator Spawn(){
