@@ -52,14 +52,14 @@ using System.Collections;
         void BlenderVegetable_StartBlend()
         {
             // Each notification starts its own run.
-            StartCoroutine(starBlend());
+            StartCoroutine(startBlend());
         }
 
         /// <summary>
         /// Runs about 4.1 seconds in all: 0.5 after the start sound, then three 1.2-second steps
         /// before the vegetable is removed.
         /// </summary>
-        private IEnumerator starBlend()
+        private IEnumerator startBlend()
         {
             SoundManager.instance.PlaySingle(clipLand);
             yield return new WaitForSeconds(0.5f);

@@ -188,7 +188,7 @@ public class SpringRollHit : MonoBehaviour {
 			}
 			GameObject instant = Instantiate(FinishParticle) as GameObject;
 			Destroy(instant, 2f);
-			StartCoroutine(Delay2Seconds());
+			StartCoroutine(FinishRoll());
 		}
 
 		gameObject.GetComponent<BoxCollider2D>().enabled = true;
@@ -198,7 +198,7 @@ public class SpringRollHit : MonoBehaviour {
 	}
 	
 	
-	private IEnumerator Delay2Seconds()
+	private IEnumerator FinishRoll()
 	{
 		// Destroy takes effect at the end of the frame, so the notifications below are still
 		// posted.
