@@ -14,8 +14,8 @@ public class ButtonFire : MonoBehaviour
     public GameObject ParticleBubble;
     public GameObject Halo;
     public AudioClip ClipButton;
-    GameObject GameObject1;
-    GameObject GameObject2;
+    GameObject SpringRoll1;
+    GameObject SpringRoll2;
 
     bool canHit;
     void Awake()
@@ -34,8 +34,8 @@ public class ButtonFire : MonoBehaviour
 	void Start () {
         // Looked up once by name. Both objects must exist when Start runs, or the tap handler
         // fails at StopFried.
-        GameObject1 = GameObject.Find(ObectName1);
-        GameObject2 = GameObject.Find(ObectName2);
+        SpringRoll1 = GameObject.Find(ObectName1);
+        SpringRoll2 = GameObject.Find(ObectName2);
 
     }
     void ButtonFire_TurnItOff()
@@ -71,8 +71,8 @@ public class ButtonFire : MonoBehaviour
                     // With the collider off, later raycasts cannot hit the button, so the tap
                     // works only once.
                     gameObject.GetComponent<BoxCollider2D>().enabled = false;
-                    GameObject1.GetComponent<Fried>().StopFried();
-                    GameObject2.GetComponent<Fried>().StopFried();
+                    SpringRoll1.GetComponent<Fried>().StopFried();
+                    SpringRoll2.GetComponent<Fried>().StopFried();
                     Halo.GetComponent<Animator>().enabled = false;
                     // ClipButton is optional.
                     if (ClipButton != null)

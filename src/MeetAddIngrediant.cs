@@ -54,31 +54,31 @@ public class MeetAddIngrediant : MonoBehaviour {
     }
     IEnumerator startAdd(){
 
-        GameObject goTemp;
-        Animator animatorTemp;
-        ParticleSystem particleTemp;
-        string goName;
+        GameObject goTopping;
+        Animator animatorBottle;
+        ParticleSystem particleBottle;
+        string bottleName;
         AudioClip clip;
 
         // Any action name other than exactly "AddSalt" selects the sauce bottle.
         if (ActionName == "AddSalt") { 
-            goTemp = PowderOnMeet;
-            animatorTemp = this.animatorSaltBottle;
-            particleTemp = psAddSalt;
-            goName = goSaltBottle.name;
+            goTopping = PowderOnMeet;
+            animatorBottle = this.animatorSaltBottle;
+            particleBottle = psAddSalt;
+            bottleName = goSaltBottle.name;
             clip = clipAddSalt;
         }
         else {
-            goTemp = SauseOnMeet;
-            animatorTemp = this.animatorSauseBottle;
-            particleTemp = psAddSause;
-            goName = goSauseBottle.name;
+            goTopping = SauseOnMeet;
+            animatorBottle = this.animatorSauseBottle;
+            particleBottle = psAddSause;
+            bottleName = goSauseBottle.name;
             clip = clipAddSause;
         }
 
         //game
-        animatorTemp.SetTrigger("Pour");
-        particleTemp.Play();
+        animatorBottle.SetTrigger("Pour");
+        particleBottle.Play();
 
         // The 0.9 s wait lets the pour animation and particles play before sound and topping
         // appear.
@@ -89,19 +89,19 @@ public class MeetAddIngrediant : MonoBehaviour {
         }
 
         //waitsecond
-        goTemp.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.3f);
+        goTopping.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.3f);
         // The topping fades from 0.3 to full alpha over 1.7 s, then a further 0.5 s passes before
         // the bottle is released.
         yield return new WaitForSeconds(0.7f);
-        goTemp.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
+        goTopping.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.5f);
         yield return new WaitForSeconds(0.5f);
-        goTemp.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.8f);
+        goTopping.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.8f);
         yield return new WaitForSeconds(0.5f);
-        goTemp.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1f);
+        goTopping.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1f);
         yield return new WaitForSeconds(0.5f);
 
         // The bottle's name is passed so the listener can pick which object to remove.
-        NotificationCenter.DefaultCenter().PostNotification(this, "Destroyer_Me", goName);
+        NotificationCenter.DefaultCenter().PostNotification(this, "Destroyer_Me", bottleName);
         
         
     

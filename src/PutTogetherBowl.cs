@@ -41,17 +41,17 @@ public class PutTogetherBowl : MonoBehaviour {
                         }
 
                         if (pieceIndex == 1) {
-                            GameObject goGredient1 = (GameObject)Instantiate(ingrediant1);
+                            GameObject goIngrediant1 = (GameObject)Instantiate(ingrediant1);
                             // The "(Clone)" suffix is removed so name-based lookups elsewhere find
                             // the spawned piece.
-                            goGredient1.name = goGredient1.name.Replace("(Clone)", string.Empty);
+                            goIngrediant1.name = goIngrediant1.name.Replace("(Clone)", string.Empty);
                             // pieceIndex only goes from 1 to 2, so ingrediant1 is spawned just
                             // once per bowl.
                             pieceIndex++;
                         }
                         else {
-                            GameObject goGredient2 = (GameObject)Instantiate(ingrediant2);
-                            goGredient2.name = goGredient2.name.Replace("(Clone)", string.Empty);
+                            GameObject goIngrediant2 = (GameObject)Instantiate(ingrediant2);
+                            goIngrediant2.name = goIngrediant2.name.Replace("(Clone)", string.Empty);
                         }
                     }
                     // Set even when a piece already exists, blocking further spawns until the

@@ -49,10 +49,10 @@ public class PutTogetherScoop : MonoBehaviour
 	{
 		this.gameObject.GetComponent<SpriteRenderer>().enabled = true;
 		Destroy(GameObject.Find(interactPreName+"1"));
-		var x = Instantiate(Resources.Load(interactPreName+"2")) as GameObject;
+		var scoopTwo = Instantiate(Resources.Load(interactPreName+"2")) as GameObject;
 		// Strips "(Clone)" so later lookups by exact name, like the Find above, see the new
 		// object.
-		x.name = x.name.Replace("(Clone)",string.Empty);
+		scoopTwo.name = scoopTwo.name.Replace("(Clone)",string.Empty);
 	}
 	
 	
@@ -91,8 +91,8 @@ public class PutTogetherScoop : MonoBehaviour
 	{
 		if(Input.GetMouseButtonDown(0))
 		{
-				Vector2 obj = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				RaycastHit2D hit = Physics2D.Raycast(obj,Vector2.zero);
+				Vector2 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				RaycastHit2D hit = Physics2D.Raycast(point,Vector2.zero);
 				
 				if (hit.collider != null && hit.collider.name.ToLower().Contains("scoop"))
 				{

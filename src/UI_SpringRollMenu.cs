@@ -33,13 +33,13 @@ public class UI_SpringRollMenu : MonoBehaviour
     {
         // Buttons must be named like "Order_2"; the number after the first underscore is the order
         // ID, and a name without one throws.
-        int goid = int.Parse(go.name.Split('_')[1]);
-        bool locked = GameData.CheckLock(goid);
+        int orderId = int.Parse(go.name.Split('_')[1]);
+        bool locked = GameData.CheckLock(orderId);
 
         if (!locked)
         {
             // Resets stage, progress and fill counters so the kitchen scene starts a fresh order.
-            GameData.CurrentOrderID = goid;
+            GameData.CurrentOrderID = orderId;
 
             GameData.RestaurantIndex = 0;
             GameData.CurrentStageIndex = 1;

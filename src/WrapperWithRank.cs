@@ -66,8 +66,8 @@ public class WrapperWithRank : MonoBehaviour
 	{
 		if(Input.GetMouseButtonDown(0))
 		{
-			Vector2 obj = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			RaycastHit2D hit = Physics2D.Raycast(obj,Vector2.zero);
+			Vector2 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			RaycastHit2D hit = Physics2D.Raycast(point,Vector2.zero);
 				
 			if (hit.collider != null && hit.collider.name.ToLower().Contains("scoop"))
 			{

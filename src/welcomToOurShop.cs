@@ -19,23 +19,23 @@ public class welcomToOurShop: MonoBehaviour
 	}
 
     // Find Player closest to Shop
-    GameObject GetClosestObject(GameObject[] enemies)
+    GameObject GetClosestObject(GameObject[] players)
     {
         // Returns null for an empty array. On a tie the first object found wins, because the
         // comparison is strict.
-        GameObject trans = null;
+        GameObject closest = null;
         float minDist = Mathf.Infinity;
         Vector3 pos = transform.position;
-        foreach (GameObject obj in enemies)
+        foreach (GameObject obj in players)
         {
             float dist = Vector3.Distance(obj.transform.position, pos);
             if (dist < minDist)
             {
-                trans = obj;
+                closest = obj;
                 minDist = dist;
             }
         }
-        return trans;
+        return closest;
     }
 
 	// Update is called once per frame
