@@ -63,7 +63,7 @@ public class MoveToPos : MonoBehaviour {
         // Whenever methodName is set, goParticles is instantiated too, so the two go together.
         SoundManager.instance.PlaySingle(clipEffect);
         if (!string.IsNullOrEmpty(methodName)) {
-            GameObject goAddSauceFoam = Instantiate(goParticles) as GameObject;
+            GameObject goAddSauceFoam = Instantiate(goParticles);
             goAddSauceFoam.transform.position = gameObject.transform.position;
             NotificationCenter.DefaultCenter().PostNotification(this, methodName);
         }

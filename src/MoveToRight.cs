@@ -30,7 +30,7 @@ public class MoveToRight : MonoBehaviour {
 
         if (!string.IsNullOrEmpty(methodName)) {
             if (goParticles != null) {
-                GameObject go = Instantiate(goParticles) as GameObject;
+                GameObject go = Instantiate(goParticles);
                 go.transform.position = gameObject.transform.position;
             }
             NotificationCenter.DefaultCenter().PostNotification(this, methodName);

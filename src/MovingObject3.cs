@@ -52,7 +52,7 @@ public class MovingObject3 : MonoBehaviour
         //濡傛灉榧犳爣宸
         if (Input.GetMouseButtonDown (0)) {
 
-            RaycastHit2D ray = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
+            RaycastHit2D ray = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
             if(ray.collider!=null&& ray.collider.tag.Contains("Ingrediant"))
             {
                 canSend = true;

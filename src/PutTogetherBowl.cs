@@ -32,7 +32,7 @@ public class PutTogetherBowl : MonoBehaviour {
             if (hit2d.collider != null) {
                 // Hits are matched by name, so another collider with the same name also counts as
                 // a tap on this bowl.
-                if ((hit2d.collider).name == (gameObject).name) {
+                if (hit2d.collider.name == gameObject.name) {
 
                     if (!isExistRiceRoll) {
 
@@ -41,7 +41,7 @@ public class PutTogetherBowl : MonoBehaviour {
                         }
 
                         if (pieceIndex == 1) {
-                            GameObject goIngrediant1 = (GameObject)Instantiate(ingrediant1);
+                            GameObject goIngrediant1 = Instantiate(ingrediant1);
                             // The "(Clone)" suffix is removed so name-based lookups elsewhere find
                             // the spawned piece.
                             goIngrediant1.name = goIngrediant1.name.Replace("(Clone)", string.Empty);
@@ -50,7 +50,7 @@ public class PutTogetherBowl : MonoBehaviour {
                             pieceIndex++;
                         }
                         else {
-                            GameObject goIngrediant2 = (GameObject)Instantiate(ingrediant2);
+                            GameObject goIngrediant2 = Instantiate(ingrediant2);
                             goIngrediant2.name = goIngrediant2.name.Replace("(Clone)", string.Empty);
                         }
                     }

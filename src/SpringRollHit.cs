@@ -146,7 +146,7 @@ public class SpringRollHit : MonoBehaviour {
 					SoundManager.instance.PlaySingle(ClipTouch);
 				}
 				
-				GameObject instant = Instantiate(HitParticle) as GameObject;
+				GameObject instant = Instantiate(HitParticle);
 				Destroy(instant, 1f);
 			}
 			
@@ -161,7 +161,7 @@ public class SpringRollHit : MonoBehaviour {
 					SoundManager.instance.PlaySingle(ClipTouch);
 				}
 				
-				GameObject instant = Instantiate(HitParticle) as GameObject;
+				GameObject instant = Instantiate(HitParticle);
 				Destroy(instant, 1f);
 			}
 			Wrapper.GetComponent<SpriteRenderer>().sprite = SpriteSpringRoll[2];
@@ -175,7 +175,7 @@ public class SpringRollHit : MonoBehaviour {
 					SoundManager.instance.PlaySingle(ClipTouch);
 				}
 				
-				GameObject instant = Instantiate(HitParticle) as GameObject;
+				GameObject instant = Instantiate(HitParticle);
 				Destroy(instant, 1f);
 			}
 			Wrapper.GetComponent<SpriteRenderer>().sprite = SpriteSpringRoll[3];
@@ -186,7 +186,7 @@ public class SpringRollHit : MonoBehaviour {
 			{
 				SoundManager.instance.PlaySingle(StarEffect);
 			}
-			GameObject instant = Instantiate(FinishParticle) as GameObject;
+			GameObject instant = Instantiate(FinishParticle);
 			Destroy(instant, 2f);
 			StartCoroutine(FinishRoll());
 		}
@@ -226,7 +226,7 @@ public class SpringRollHit : MonoBehaviour {
 
 			if(distance <= 0.1 && !isExecuted){
 				SoundManager.instance.PlaySingle(StarEffect);
-				GameObject instant = Instantiate(goParticles) as GameObject;
+				GameObject instant = Instantiate(goParticles);
 				instant.transform.position = gameObject.transform.position;
 
 				NotificationCenter.DefaultCenter().PostNotification(this, "UI_GameProgress_UpdateLevel");
