@@ -13,7 +13,6 @@ public class Blink : MonoBehaviour {
 	void Update () {
         // Alpha goes from 0 to 1 twice per sine period; the tint is always reset to white.
         float currentOpacity = Mathf.Abs(Mathf.Sin(Time.time * speed));
-        Color spriteColor = gameObject.GetComponent<SpriteRenderer>().color;
         gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, currentOpacity);
 	}
 }

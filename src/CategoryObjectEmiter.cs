@@ -75,13 +75,10 @@ public class CategoryObjectEmiter : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		// Clears every leftover ingredient before the next round begins.
 		GameObject[] ingrediants = GameObject.FindGameObjectsWithTag("Ingrediant");
-		GameObject[] array = ingrediants;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject ingrediant in ingrediants)
 		{
-			GameObject go2 = array[i];
-			UnityEngine.Object.Destroy(go2);
+			UnityEngine.Object.Destroy(ingrediant);
 		}
 		this.CategoryObjectEmiter_CreateOneByOne();
-		yield break;
 	}
 }

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class DataBaseBaoZi : MonoBehaviour {
 
-	private DbAccess db;
-
 	void Start () {
 		
 		//产生数据库文件 ======

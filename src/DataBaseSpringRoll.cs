@@ -3,8 +3,6 @@ using System.IO;
 
 public class DataBaseSpringRoll : MonoBehaviour 
 {
-    private DbAccess db;
-	
     void Start ()
     {
         string filepath = Application.persistentDataPath + "/Game.db";

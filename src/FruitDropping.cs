@@ -58,10 +58,7 @@ public class FruitDropping : MonoBehaviour
 
 	private void FruitDropping_Enter(Notification noti)
 	{
-		string[] s = ((string)noti.data).Split(new char[]
-		{
-			'_'
-		});
+		string[] s = ((string)noti.data).Split('_');
 		// Both notices reach every instance, so only the one whose name and Type match the message
 		// reacts.
 		string name = s[0];
@@ -74,10 +71,7 @@ public class FruitDropping : MonoBehaviour
 
 	private void FruitDropping_Exit(Notification noti)
 	{
-		string[] s = ((string)noti.data).Split(new char[]
-		{
-			'_'
-		});
+		string[] s = ((string)noti.data).Split('_');
 		string name = s[0];
 		string type = s[1];
 		if (name == base.gameObject.name && type == this.Type)

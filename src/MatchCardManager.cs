@@ -74,10 +74,8 @@ public class MatchCardManager : MonoBehaviour
 			yield return new WaitForSeconds(1f);
 			// Clears the finished round's objects tagged "Finish" before the celebration.
 			GameObject[] gos = GameObject.FindGameObjectsWithTag("Finish");
-			GameObject[] array = gos;
-			for (int i = 0; i < array.Length; i++)
+			foreach (GameObject g in gos)
 			{
-				GameObject g = array[i];
 				UnityEngine.Object.Destroy(g);
 			}
 			UnityEngine.Object.Instantiate<GameObject>(this.ParticleCelebration);
@@ -86,7 +84,6 @@ public class MatchCardManager : MonoBehaviour
 			this.correctTimes = 0;
 			this.StartCoroutine(this.Start_InitCards());
 		}
-		yield break;
 	}
 
 	private void Update()
@@ -154,6 +151,5 @@ public class MatchCardManager : MonoBehaviour
 			goObject.transform.localScale = new Vector3(Size, Size, Size);
 		}
 		this.currentStep++;
-		yield break;
 	}
 }

@@ -30,8 +30,6 @@ public class MoveToPos : MonoBehaviour {
 	}
 
     private IEnumerator MoveToPosition() {
-        bool isExecuted = false;
-
         yield return new WaitForSeconds(0.8f);
 
         // Exact equality ends the loop because MoveTowards lands on the target once it is within
@@ -40,11 +38,6 @@ public class MoveToPos : MonoBehaviour {
             // 20 units per second in local space, framerate independent.
             gameObject.transform.localPosition = Vector3.MoveTowards(gameObject.transform.localPosition, tempPos1, 20f * Time.deltaTime);
 
-            float distance = Vector3.Distance(gameObject.transform.localPosition, tempPos1);
-            if (distance <= 0.1 && !isExecuted) {
-                isExecuted = true;
-            }
-
             yield return 0;
         }
 
@@ -52,11 +45,6 @@ public class MoveToPos : MonoBehaviour {
 
         while (gameObject.transform.localPosition != endPos) {
             gameObject.transform.localPosition = Vector3.MoveTowards(gameObject.transform.localPosition, endPos, 20f * Time.deltaTime);
-
-            float distance = Vector3.Distance(gameObject.transform.localPosition, endPos);
-            if (distance <= 0.1 && !isExecuted) {
-                isExecuted = true;
-            }
 
             yield return 0;
         }

@@ -6,8 +6,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class UI_Menu : MonoBehaviour 
 {
-    public UI_Menu() { }
-
     private UI_Common common;
 
     void Start()

@@ -45,8 +45,7 @@ public class welcomToOurShop: MonoBehaviour
         {
             // A tap that lands on UI is ignored, so a button drawn over the shop does not also
             // start entry.
-            bool tmpIsTouchOn = ui.GetComponent<UI_Avoider>().isTouchOnUI();
-            if (tmpIsTouchOn)
+            if (ui.GetComponent<UI_Avoider>().isTouchOnUI())
             {
                 return;
             }
@@ -87,10 +86,6 @@ public class welcomToOurShop: MonoBehaviour
                     // The character walks toward this shop's x position and is given the scene to
                     // load.
                     closest.GetComponent<walkingCharactor>().WalkIntoShop(gameObject.transform.position.x, nextSceneName);
-                    GameObject[] shops = GameObject.FindGameObjectsWithTag("Shop");
-                    foreach (GameObject shop in shops)
-                    {
-                    }
                 }
             }
         }
@@ -102,10 +97,6 @@ public class welcomToOurShop: MonoBehaviour
             if (closest != null)
             {
                 closest.GetComponent<walkingCharactor>().WalkIntoShop(gameObject.transform.position.x, nextSceneName);
-                GameObject[] shops = GameObject.FindGameObjectsWithTag("Shop");
-                foreach (GameObject shop in shops)
-                {
-                }
             }
         }
     }
