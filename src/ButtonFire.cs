@@ -64,7 +64,7 @@ public class ButtonFire : MonoBehaviour
                     gameObject.GetComponent<SpriteRenderer>().sprite = SpriteButtonOff;
                     // Scale is reset to 1 so the button does not keep the size it had when
                     // ZoomInOut was switched off.
-                    gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                    gameObject.transform.localScale = Vector3.one;
                     gameObject.GetComponent<ZoomInOut>().enabled = false;
                     ParticleFire.GetComponentInChildren<ParticleSystem>().Stop();
                     ParticleBubble.GetComponentInChildren<ParticleSystem>().Stop();

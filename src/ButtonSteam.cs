@@ -65,7 +65,7 @@ public class ButtonSteam : MonoBehaviour
                 NotificationCenter.DefaultCenter().PostNotification(this, "UI_CountDown_Hide");
                 NotificationCenter.DefaultCenter().PostNotification(this, "UI_Next_Show");
                 gameObject.GetComponent<SpriteRenderer>().sprite = SpriteButtonOff;
-                gameObject.transform.localScale = new Vector3(1f, 1f, 1f); 
+                gameObject.transform.localScale = Vector3.one; 
                 gameObject.GetComponent<ZoomInOut>().enabled = false;
                 ParticleFire.GetComponentInChildren<ParticleSystem>().Stop();
                 ParticleSmoke.GetComponentInChildren<ParticleSystem>().Stop();
