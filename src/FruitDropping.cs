@@ -31,7 +31,7 @@ public class FruitDropping : MonoBehaviour
 
 	private bool hasMoveToDropPoint;
 
-	private bool Trigged;
+	private bool Triggered;
 
 	public GameObject SmokeParticle;
 
@@ -103,12 +103,12 @@ public class FruitDropping : MonoBehaviour
 		{
 			return;
 		}
-		// Trigged marks that a drag has ended, so the release branch below runs on later frames.
+		// Triggered marks that a drag has ended, so the release branch below runs on later frames.
 		if (Input.GetMouseButtonUp(0) && this.isMouseDown)
 		{
 			this.isMouseDown = false;
 			this.lastMousePosition = Vector3.zero;
-			this.Trigged = true;
+			this.Triggered = true;
 		}
 		if (this.isMouseDown)
 		{
@@ -126,7 +126,7 @@ public class FruitDropping : MonoBehaviour
 			}
 			this.lastMousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		}
-		else if (this.Trigged)
+		else if (this.Triggered)
 		{
 			if (!this.isCollided)
 			{

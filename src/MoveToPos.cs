@@ -51,8 +51,8 @@ public class MoveToPos : MonoBehaviour {
         // Whenever methodName is set, goParticles is instantiated too, so the two go together.
         SoundManager.instance.PlaySingle(clipEffect);
         if (!string.IsNullOrEmpty(methodName)) {
-            GameObject goAddSauceFoam = Instantiate(goParticles);
-            goAddSauceFoam.transform.position = gameObject.transform.position;
+            GameObject particle = Instantiate(goParticles);
+            particle.transform.position = gameObject.transform.position;
             NotificationCenter.DefaultCenter().PostNotification(this, methodName);
         }
     }

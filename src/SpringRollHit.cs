@@ -146,8 +146,8 @@ public class SpringRollHit : MonoBehaviour {
 					SoundManager.instance.PlaySingle(ClipTouch);
 				}
 				
-				GameObject instant = Instantiate(HitParticle);
-				Destroy(instant, 1f);
+				GameObject particle = Instantiate(HitParticle);
+				Destroy(particle, 1f);
 			}
 			
 			Wrapper.GetComponent<SpriteRenderer>().sprite = SpriteSpringRoll[1];
@@ -161,8 +161,8 @@ public class SpringRollHit : MonoBehaviour {
 					SoundManager.instance.PlaySingle(ClipTouch);
 				}
 				
-				GameObject instant = Instantiate(HitParticle);
-				Destroy(instant, 1f);
+				GameObject particle = Instantiate(HitParticle);
+				Destroy(particle, 1f);
 			}
 			Wrapper.GetComponent<SpriteRenderer>().sprite = SpriteSpringRoll[2];
 			
@@ -175,8 +175,8 @@ public class SpringRollHit : MonoBehaviour {
 					SoundManager.instance.PlaySingle(ClipTouch);
 				}
 				
-				GameObject instant = Instantiate(HitParticle);
-				Destroy(instant, 1f);
+				GameObject particle = Instantiate(HitParticle);
+				Destroy(particle, 1f);
 			}
 			Wrapper.GetComponent<SpriteRenderer>().sprite = SpriteSpringRoll[3];
 		}
@@ -186,8 +186,8 @@ public class SpringRollHit : MonoBehaviour {
 			{
 				SoundManager.instance.PlaySingle(StarEffect);
 			}
-			GameObject instant = Instantiate(FinishParticle);
-			Destroy(instant, 2f);
+			GameObject particle = Instantiate(FinishParticle);
+			Destroy(particle, 2f);
 			StartCoroutine(FinishRoll());
 		}
 
@@ -226,8 +226,8 @@ public class SpringRollHit : MonoBehaviour {
 
 			if(distance <= 0.1 && !isExecuted){
 				SoundManager.instance.PlaySingle(StarEffect);
-				GameObject instant = Instantiate(goParticles);
-				instant.transform.position = gameObject.transform.position;
+				GameObject particle = Instantiate(goParticles);
+				particle.transform.position = gameObject.transform.position;
 
 				NotificationCenter.DefaultCenter().PostNotification(this, "UI_GameProgress_UpdateLevel");
 				NotificationCenter.DefaultCenter().PostNotification(this, MethodName);
