@@ -45,10 +45,6 @@ public class UI_FriedPercentage : MonoBehaviour {
             return;
         }
 
-        if (GameData.FriedTimePass >= GameData.TotalFriedTime)
-        {
-        }
-
         if (maskImage.fillAmount < 1 && maskImage.fillAmount >= 0)
         {
             GameData.FriedTimePass += Time.deltaTime;
