@@ -142,8 +142,8 @@ public class FruitDropping : MonoBehaviour
 				// the object is destroyed.
 				if (!this.hasMoveToDropPoint)
 				{
-					Vector3 v = GameObject.Find(this.DropPosName).transform.position;
-					base.gameObject.transform.position = new Vector3(v.x, v.y, UnityEngine.Random.Range(-0.2f, -0.9f));
+					Vector3 dropPos = GameObject.Find(this.DropPosName).transform.position;
+					base.gameObject.transform.position = new Vector3(dropPos.x, dropPos.y, UnityEngine.Random.Range(-0.2f, -0.9f));
 					this.hasMoveToDropPoint = true;
 				}
 				base.gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;

@@ -11,15 +11,15 @@ public class MoveToPos : MonoBehaviour {
     public GameObject goParticles;
     public AudioClip clipEffect;
 
-    private Vector3 tempPos1;
-    private Vector3 tempPos2;
+    private Vector3 aboveStartPos;
+    private Vector3 aboveEndPos;
 
 	// Use this for initialization
 	void Start () {
         // The path rises to y 8 above startPos, jumps across to above endPos, then drops to
         // endPos.
-        tempPos1 = new Vector3(startPos.x, 8f, -1f);
-        tempPos2 = new Vector3(endPos.x, 8, -1);
+        aboveStartPos = new Vector3(startPos.x, 8f, -1f);
+        aboveEndPos = new Vector3(endPos.x, 8, -1);
 
         StartCoroutine(MoveToPosition());
 	}
@@ -34,14 +34,14 @@ public class MoveToPos : MonoBehaviour {
 
         // Exact equality ends the loop because MoveTowards lands on the target once it is within
         // one step.
-        while (gameObject.transform.localPosition != tempPos1) {
+        while (gameObject.transform.localPosition != aboveStartPos) {
             // 20 units per second in local space, framerate independent.
-            gameObject.transform.localPosition = Vector3.MoveTowards(gameObject.transform.localPosition, tempPos1, 20f * Time.deltaTime);
+            gameObject.transform.localPosition = Vector3.MoveTowards(gameObject.transform.localPosition, aboveStartPos, 20f * Time.deltaTime);
 
             yield return 0;
         }
 
-        gameObject.transform.localPosition = tempPos2;
+        gameObject.transform.localPosition = aboveEndPos;
 
         while (gameObject.transform.localPosition != endPos) {
             gameObject.transform.localPosition = Vector3.MoveTowards(gameObject.transform.localPosition, endPos, 20f * Time.deltaTime);

@@ -165,16 +165,16 @@ public class UI_WinOrLose : MonoBehaviour {
 		int coinsPlus = 0;
 		// Fraction of the round used. Under 0.5 gives 4 coins, 0.55 gives 3, 0.7 gives 2, 0.9
 		// gives 1, and 1 or more gives 0.
-		float s = GameData.SecondsPassed / GameData.SecondsThisRound;
-		if (s < 0.5f) {
+		float fractionUsed = GameData.SecondsPassed / GameData.SecondsThisRound;
+		if (fractionUsed < 0.5f) {
 			coinsPlus = 4;
-		} else if (s >= 0.5f && s < 0.6f) {
+		} else if (fractionUsed >= 0.5f && fractionUsed < 0.6f) {
 			coinsPlus = 3;
-		} else if (s >= 0.6f && s < 0.8f) {
+		} else if (fractionUsed >= 0.6f && fractionUsed < 0.8f) {
 			coinsPlus = 2;
-		} else if (s >= 0.8f && s < 1f) {
+		} else if (fractionUsed >= 0.8f && fractionUsed < 1f) {
 			coinsPlus = 1;
-		} else if (s >= 1) {
+		} else if (fractionUsed >= 1) {
 			coinsPlus = 0;
 		}
 
